@@ -50,5 +50,7 @@ public class InteractableObject : NetworkBehaviour, IInteractable
     private void ApplyDamage(int amount)
     {
         currentHp -= amount;
+        if (visual != null)
+            visual.UpdateVisual(currentHp, objectData.maxHitPoints);
     }
 }

@@ -1,0 +1,6 @@
+// Объект, с которым игрок взаимодействует инструментом
+public interface IInteractable
+{
+    ObjectSO.InteractionType InteractionType { get; }
+    void Interact(PlayerInteract player, string toolCode);
+}
