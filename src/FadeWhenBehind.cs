@@ -7,6 +7,7 @@ public class FadeWhenBehind : MonoBehaviour
 
     private SpriteRenderer spriteRenderer;
     private Color originalColor;
+    private int playersBehind;
 
     void Awake()
     {
@@ -19,6 +20,7 @@ public class FadeWhenBehind : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
+            playersBehind++;
             // Делаем текущий объект полупрозрачным
             Color color = spriteRenderer.color;
             color.a = fadeAlpha;
@@ -28,7 +30,7 @@ public class FadeWhenBehind : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collision)
     {
-        if (collision.CompareTag("Player"))
+        if (collision.CompareTag("Player") && --playersBehind == 0)
         {
             // Возвращаем оригинальный цвет
             spriteRenderer.color = originalColor;

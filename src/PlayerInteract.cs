@@ -65,7 +65,7 @@ public class PlayerInteract : NetworkBehaviour
         PlayAnimation(toolCode); // Запускаем анимацию
     }
 
-    [ServerRpc]
+    [ServerRpc(RequireOwnership = false)]
     private void PlayAnimationServerRpc(string toolCode)
     {
         PlayAnimationClientRpc(toolCode);

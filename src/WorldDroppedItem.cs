@@ -43,7 +43,7 @@ public class WorldDroppedItem : NetworkBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (!IsServer) return; // Только сервер обрабатывает подбор
+        if (!IsServer || !NetworkObject.IsSpawned) return; // Только сервер обрабатывает подбор
 
         var netObj = collision.GetComponent<NetworkObject>();
         if (netObj == null) return;

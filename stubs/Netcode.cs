@@ -66,7 +66,7 @@ namespace Unity.Netcode
         }
     }
 
-    public class ServerRpcAttribute : Attribute { }
+    public class ServerRpcAttribute : Attribute { public bool RequireOwnership; }
     public class ClientRpcAttribute : Attribute { }
 }
 

@@ -68,7 +68,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => until = Time.time + seconds;
     }
 
-    // Сторона хоста: кадры и очистка сцены
     public static class Engine
     {
         static readonly List<IEnumerator> coroutines = new List<IEnumerator>();
@@ -107,7 +106,6 @@ namespace UnityEngine
 
     public static class Time { public static float time, deltaTime; }
 
-    // Ввод задаёт хост; щелчок длится один кадр
     public static class Input
     {
         public static bool click;
