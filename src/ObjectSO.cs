@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "NewObject", menuName = "WorldObject/Object")]
+[CreateAssetMenu(fileName = "NewObject", menuName = "WorldObject/Object")]
 public class ObjectSO : WorldObjectSO
 {
     [Header("Interaction Settings")]
